@@ -30,6 +30,7 @@ public class Car : MonoBehaviour {
 	void Update () {
 		if(!TheGameManager.instance.isPaused){
 			move ();
+			checkForAutoDestroy();
 		}
 	}
 	
