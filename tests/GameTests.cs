@@ -25,7 +25,7 @@ public class GameTests {
 			gm.muteButton = make<Button>();
 			gm.soundButton = make<Button>();
 			gm.soundButton.gameObject.SetActive(false);
-			player = with(make<Player>());
+			player = withCollider(make<Player>());
 			player.gameObject.tag = "Player";
 		});
 		Application.LoadLevel(0);
@@ -43,7 +43,7 @@ public class GameTests {
 		return c;
 	}
 
-	static T with<T>(T c) where T : Component => with<Collider, T>(c);
+	static T withCollider<T>(T c) where T : Component => with<Collider, T>(c);
 
 	static void step(int frames = 1) {
 		for (int i = 0; i < frames; i++) Engine.Step(0.1f);
@@ -55,7 +55,7 @@ public class GameTests {
 	public void AdPausesTheFourthStartThenEveryFifthUntilItEnds() {
 		var paused = new List<int>();
 		for (int start = 1; start <= 14; start++) {
-			ads = start > 5;
+			ads = start > 5; // the first five starts have ads off and count nothing
 			gm.onRestartButton();
 			step();
 			if (gm.isPaused) {
@@ -147,7 +147,7 @@ public class GameTests {
 
 	[Fact]
 	public void CarHittingThePlayerCrashesItFliesOffAndGoesPastMinus5() {
-		var car = with<Rigidbody, Car>(with(make<Car>(0f, 1.5f)));
+		var car = with<Rigidbody, Car>(withCollider(make<Car>(0f, 1.5f)));
 		car.speed = 5f;
 		car.setCarBand(2);
 		step(2);
@@ -163,7 +163,7 @@ public class GameTests {
 		make<Collider>(0f, 0.5f);
 		step();
 		Assert.False(player.isCollided);
-		with(make<Obstacle>(0f, -0.5f));
+		withCollider(make<Obstacle>(0f, -0.5f));
 		step();
 		Assert.True(player.isCollided);
 	}
@@ -171,11 +171,11 @@ public class GameTests {
 	[Fact]
 	public void FiredRocketSetsTheCarAheadOnFireAndShowsItsScoreOnce() {
 		make<CarScoreValuesManager>().scoreValue = with<TextMesh, ScoreValue>(make<ScoreValue>(active: false));
-		var car = with<ObjDestroyer, Car>(with(make<Car>(0f, 12f)));
+		var car = with<ObjDestroyer, Car>(withCollider(make<Car>(0f, 12f)));
 		car.GetComponent<ObjDestroyer>().startTimer = false;
 		car.speed = player.speed;
 		car.setCarBand(2);
-		player.currentBulletType = with(make<Bullet>(active: false));
+		player.currentBulletType = withCollider(make<Bullet>(active: false));
 		player.bulletsNo = 1;
 		step();
 		player.onFireButton();
@@ -195,10 +195,10 @@ public class GameTests {
 
 	[Fact]
 	public void BonusIsTakenOnceAndOnlyByThePlayer() {
-		var bonus = with<Animator, BonusBullet>(with(make<BonusBullet>(0f, 3f)));
+		var bonus = with<Animator, BonusBullet>(withCollider(make<BonusBullet>(0f, 3f)));
 		bonus.bulletType = make<Bullet>(active: false);
 		bonus.bulletsNo = 3;
-		var coin = with<Animator, BonusCoint>(with(make<BonusCoint>(0f, -0.5f)));
+		var coin = with<Animator, BonusCoint>(withCollider(make<BonusCoint>(0f, -0.5f)));
 		make<Collider>(0f, 2f);
 		step();
 		var goSmall = Animator.StringToHash("GoSmall");

@@ -29,7 +29,6 @@ namespace UnityEngine {
 			var from = original as GameObject ?? (original as Component).gameObject;
 			var copy = new GameObject { tag = from.tag };
 			copy.transform.position = from.transform.position;
-			copy.transform.rotation = from.transform.rotation;
 			foreach (var c in from.components) {
 				if (c is Transform) continue;
 				var clone = (Component)c.MemberwiseClone();
