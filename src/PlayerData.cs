@@ -30,7 +30,17 @@ public class PlayerData : PersistentData {
 		}
 		
 		Debug.Log ("Persistent data file = " + Application.persistentDataPath + "/" + fileName);
-		data	= (PersistentData)bf.Deserialize(file);
+		try
+		{
+			data	= (PersistentData)bf.Deserialize(file);
+		}
+		catch(Exception)
+		{
+			file.Close();
+			init();
+			save ();
+			data = this;
+		}
 		
 		file.Close();
 		

@@ -94,7 +94,7 @@ public class TheGameManager : MonoBehaviour {
             resultCallback = result =>
             {
                 Time.timeScale = 1f; isPaused = false;
-                AudioListener.volume = 1;
+                AudioListener.volume = mute ? 0 : 1;
 
                 print("$$$ onAddsResume");
             }
