@@ -8,7 +8,7 @@ public class PersistentData {
 	protected string fileName;
 	
 	protected PersistentData(){
-		fileName = string.Empty + this.GetType().Name + ".dat";
+		fileName = GetType().Name + ".dat";
 	}
 	
 	public virtual void save(){
