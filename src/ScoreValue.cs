@@ -9,7 +9,7 @@ public class ScoreValue : MonoBehaviour {
     // Update is called once per frame
     void Update()
     {
-        // Moves toward negative z at the player's current speed, so the pickup closes in as fast
+        // Moves toward negative z at the player's current speed, so the score label closes in as fast
         // as the player runs.
         transform.position += new Vector3(0, 0, -1) * Time.deltaTime * Player.instance.speed;
      }
